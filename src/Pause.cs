@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Pause : MonoBehaviour
+{
+    private Ray ray;
+    public RaycastHit hit;
+    public TextMesh pauseButton;
+    public bool paused;
+
+
+    // Use this for initialization
+    public void  Awake ()
+    {
+	}
+    
+    public void  Start ()
+    {
+    }
+    
+    // Update is called once per frame
+    public void  Update ()
+    {
+    // Follows the same single-tap raycast pattern as the menus.
+    if(Input.touchCount==1)
+    {
+    	ray=Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+    	if(Physics.Raycast(ray,out hit))
+    		{
+    			Debug.Log("Menu--"+hit.transform.name+"  "+Input.GetTouch(0).phase);
+    			if(hit.transform.name=="Pause"){
+    				// Nothing happens here; the paused field and pauseButton are never touched.
+    				if( TouchPhase.Began == Input.GetTouch(0).phase){
+    				}
+    			}
+    		}
+    }
+    }
+}

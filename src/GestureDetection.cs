@@ -62,7 +62,8 @@ public class GestureDetection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same clamped lerp as MoveObject.
+	/// Same clamped lerp as MoveObject. It moves both the jump and the attack's lunge, so when it
+	/// ends the hero has landed and the attack is over.
 	/// </summary>
 	public virtual IEnumerator jumpObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
 	{
@@ -73,6 +74,8 @@ public class GestureDetection : MonoBehaviour {
 			thisTransform.position = Vector3.Lerp(startPos, endPos, i);
 			yield return null;
 		}
+		jumping=false;
+		hitting=false;
 	}
 
 	public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time) 
@@ -91,6 +94,7 @@ public class GestureDetection : MonoBehaviour {
 		jumplength=6;
 		attacklength=3;
 		attackheight=0;
+		Main();
 	}
 	
 	/// <summary>
@@ -125,8 +129,7 @@ public class GestureDetection : MonoBehaviour {
 					moving=true;
 					Debug.Log("--UPWARDS");
 					
-					// A jump only starts while jumping is false. This class sets it but never
-					// clears it.
+					// A jump only starts while jumping is false. jumpObject clears it on landing.
 					if(!jumping)
 					{
 						if(iRadar!=null)
@@ -151,8 +154,8 @@ public class GestureDetection : MonoBehaviour {
 					// Attacks are refused once the hero is at z -3 or less.
 					if(transform.position.z>-3)
 					{
-						// Read by the collision scripts to decide kill or game over. This class
-						// never resets it.
+						// Read by the collision scripts to decide kill or game over. jumpObject
+						// clears it when the lunge ends.
 						hitting=true;
 						first=false;
 						moving=true;

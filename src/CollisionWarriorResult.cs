@@ -10,11 +10,7 @@ public class CollisionWarriorResult : MonoBehaviour {
 	public GameObject iRadar;
 	public GameObject LionContainer;
 
-	/// <summary>
-	/// Static, so it is shared by every warrior. One kill stops all warriors from ending the run,
-	/// and any warrior's Start resets it for all.
-	/// </summary>
-	public static bool killed;
+	public bool killed;
 	
 	public virtual void Start () 
 	{

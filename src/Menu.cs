@@ -55,17 +55,17 @@ public class Menu : MonoBehaviour
     			}
     			if(hit.transform.name=="Volume"){
     				if( TouchPhase.Began == Input.GetTouch(0).phase){
-	    				// Key 0 sets volume 1 and stores 1, key 1 sets volume 0 and stores 0; the
-	    				// label set here matches the new volume.
+	    				// Key 0 (ON) sets volume 0 and stores 1, key 1 (OFF) sets volume 1 and stores
+	    				// 0; the label set here matches the new volume.
 	    				if(PlayerPrefs.GetInt("volumeKey",0) == 0){
-	    					AudioListener.volume = 1;
+	    					AudioListener.volume = 0;
 	    					PlayerPrefs.SetInt("volumeKey",1);
-	    					volButton.text="Sound : ON";
+	    					volButton.text="Sound : OFF";
 	    				}
 	    				else{
-	    					AudioListener.volume = 0;
+	    					AudioListener.volume = 1;
 	    					PlayerPrefs.SetInt("volumeKey",0);
-	    					volButton.text="Sound : OFF";
+	    					volButton.text="Sound : ON";
 	    				}
     				}
     			}

@@ -16,6 +16,8 @@ public class Pause : MonoBehaviour
     
     public void  Start ()
     {
+    	paused = false;
+    	Time.timeScale = 1;
     }
     
     // Update is called once per frame
@@ -29,8 +31,11 @@ public class Pause : MonoBehaviour
     		{
     			Debug.Log("Menu--"+hit.transform.name+"  "+Input.GetTouch(0).phase);
     			if(hit.transform.name=="Pause"){
-    				// Nothing happens here; the paused field and pauseButton are never touched.
+    				// A tap pauses the game's time, the next tap resumes it.
     				if( TouchPhase.Began == Input.GetTouch(0).phase){
+    					paused = !paused;
+    					Time.timeScale = paused ? 0 : 1;
+    					pauseButton.text = paused ? "Resume" : "Pause";
     				}
     			}
     		}

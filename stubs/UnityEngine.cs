@@ -87,10 +87,11 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            var fresh = Scripts().Where(m => !m.started).ToList();
+            var scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            var fresh = scripts.Where(m => !m.started).ToList();
             fresh.ForEach(m => Call(m, "Awake"));
             fresh.ForEach(m => { m.started = true; Call(m, "Start"); });
-            foreach (var m in Scripts()) if (m.enabled && m.gameObject.active) Call(m, "Update");
+            foreach (var m in scripts) if (m.enabled && m.gameObject.active) Call(m, "Update");
             foreach (var r in routines.ToList()) if (!r.MoveNext()) routines.Remove(r);
             var boxes = Colliders().ToList();
             var now = new List<(Collider, Collider)>();
@@ -102,7 +103,8 @@ namespace UnityEngine
             foreach (var d in doomed.Where(d => d.Item1 <= Time.time).ToList())
             {
                 doomed.Remove(d);
-                objects.RemoveAll(o => d.Item2.GetComponentsInChildren(typeof(Transform)).Contains(o.transform));
+                var gone = d.Item2.GetComponentsInChildren(typeof(Transform));
+                objects.RemoveAll(o => gone.Contains(o.transform));
                 Show(d.Item2, "destroyed");
             }
             Input.touches = new Touch[0];
@@ -116,8 +118,6 @@ namespace UnityEngine
         /// <summary>Whether boxes of summed size s, with centres d apart, overlap (in depth too, or not).</summary>
         internal static bool Overlap(Vector3 d, Vector3 s, bool depth) =>
             Math.Abs(d.x) * 2 < s.x && Math.Abs(d.y) * 2 < s.y && (!depth || Math.Abs(d.z) * 2 < s.z);
-
-        static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static void Touch(Collider a, Collider b) { foreach (var m in a.gameObject.components.OfType<MonoBehaviour>()) Call(m, "OnTriggerEnter", b); }
 

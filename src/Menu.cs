@@ -17,11 +17,15 @@ public class Menu : MonoBehaviour
     
     public void  Start ()
     {
-	    // The label is shown inverted from the stored key: 0 shows ON, 1 shows OFF.
-	    if(PlayerPrefs.GetInt("volumeKey",0) == 0)
+	    // The stored key sets the volume and the label: 0 is ON, 1 is OFF.
+	    if(PlayerPrefs.GetInt("volumeKey",0) == 0){
+	    	AudioListener.volume = 1;
 	    	volButton.text="Sound : ON";
-    	else
+	    }
+    	else{
+    		AudioListener.volume = 0;
     		volButton.text="Sound : OFF";
+    	}
     }
     
     // Update is called once per frame

@@ -58,6 +58,14 @@ public class JobTests
         Assert.Equal(0, AudioListener.volume);
         Assert.Contains("Volume: text Sound : ON", Do("tap 400 200"));
         Assert.Equal(1, AudioListener.volume);
+        // Sound turned off, then the program started again: the menu applies the stored key.
+        Do("tap 400 200");
+        AudioListener.volume = 1;
+        Engine.Load("Menu");
+        Assert.Contains("Volume: text Sound : OFF", Do("wait 0.1"));
+        Assert.Equal(0, AudioListener.volume);
+        Assert.Contains("Volume: text Sound : ON", Do("tap 400 200"));
+        Assert.Equal(1, AudioListener.volume);
         Assert.Contains("open URL market://details?id=com.example.games.runner", Do("tap 250 100"));
         Assert.Contains("level loading\nlevel Game", Do("tap 400 300", "wait 0.1"));
         Engine.Load("Menu");

@@ -37,14 +37,11 @@ public class GestureDetection : MonoBehaviour {
 	/// </summary>
 	public virtual void goIdle()
 	{
-		Component[] tempArray= gameObject.GetComponentsInChildren (typeof(Transform));
-
-		
-		foreach(Transform child in tempArray)
+		foreach(Transform child in gameObject.GetComponentsInChildren (typeof(Transform)))
 		{
 			if (child.name=="Lion_Run") 
 			{
-				child.transform.GetComponent<Animation>().Play("Idle");
+				child.GetComponent<Animation>().Play("Idle");
 			}
 		}
 	}
@@ -55,10 +52,8 @@ public class GestureDetection : MonoBehaviour {
 	/// </summary>
 	public virtual void updateSwipe(bool right)
 	{
-		{
-			if (right) StartCoroutine( MoveObject(transform,new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(transform.position.x + 3.5f, transform.position.y, transform.position.z), .1f));
-			else StartCoroutine (MoveObject(transform,new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(transform.position.x - 3.5f, transform.position.y, transform.position.z), 0.1f));
-		}
+		if (right) StartCoroutine (MoveObject(transform,transform.position, new Vector3(transform.position.x + 3.5f, transform.position.y, transform.position.z), 0.1f));
+		else StartCoroutine (MoveObject(transform,transform.position, new Vector3(transform.position.x - 3.5f, transform.position.y, transform.position.z), 0.1f));
 	}
 
 	/// <summary>
@@ -69,7 +64,7 @@ public class GestureDetection : MonoBehaviour {
 	{
 		var i= 0.0f;
 		var rate= 1.0f/time;
-		while (i < 1.0) {
+		while (i < 1.0f) {
 			i += Time.deltaTime * rate;
 			thisTransform.position = Vector3.Lerp(startPos, endPos, i);
 			yield return null;
@@ -115,12 +110,9 @@ public class GestureDetection : MonoBehaviour {
 			}
 			else if (phase ==TouchPhase.Moved) {
 				
-				var elapsedTime = Time.time - startTime;
 				var elapsedDistance = (t.position - startPos).magnitude;
 				Debug.Log(elapsedDistance + " Moved " + minSwipeDistance);
 				
-				var end = t.position;
-
 				// Mathf.Sign(0) is 1, so zero vertical change counts as upward. The checks run up,
 				// down, left, right, and moving lets only the first match act per touch.
 				if (Mathf.Abs (t.position.x - startPos.x) < comfortZoneVerticalSwipe && elapsedDistance > minSwipeDistance && Mathf.Sign (t.position.y - startPos.y) > 0 && !moving) 
@@ -194,10 +186,8 @@ public class GestureDetection : MonoBehaviour {
 				// If a swipe already fired during Moved, the release does nothing.
 				if(first)
 				{
-				var elapsedTime = Time.time - startTime;
 				var elapsedDistance = (t.position - startPos).magnitude;
 				Debug.Log(elapsedDistance + " Ended " + minSwipeDistance);
-				var end = t.position;
 				
 				if (Mathf.Abs (t.position.x - startPos.x) < comfortZoneVerticalSwipe && elapsedDistance > minSwipeDistance && Mathf.Sign (t.position.y - startPos.y) > 0 && !moving) 
 				{

@@ -9,8 +9,8 @@ public class UpdaterScript : MonoBehaviour
 
 	public virtual void Start () 
 	{
-		// The run's speed, as MenuRun's.
-		carSpeed=21;
+		// The run's speed is MenuRun's.
+		carSpeed=MenuRun.forwardSpeed;
 		score=0;
 		startZ=transform.position.z;
 	}
